@@ -1,0 +1,35 @@
+using System.Collections;
+using UnityEngine;
+
+public class UI_Obs_Remaining : MonoBehaviour
+{
+    private Animator anim;
+    private int ObsDestroyed = Animator.StringToHash("isDestroyed");
+
+    public ObstacleIndiv CSObsIndiv;
+
+
+
+    void Start()
+    {
+        anim = GetComponent<Animator>();
+    }
+
+
+    void Update()
+    {
+        // Clears this marker once its ObstacleIndiv reports isObjDestroyed.
+        if (CSObsIndiv.isObjDestroyed == true)
+        {
+            StartCoroutine("ObstacleCleared");
+        }
+    }
+
+    IEnumerator ObstacleCleared()
+    {
+        anim.SetTrigger(ObsDestroyed);
+        // Allows half a second for the isDestroyed animation before removal.
+        yield return new WaitForSeconds(0.5f);
+        Destroy(gameObject);
+    }
+}
