@@ -33,29 +33,36 @@ public class LevelStatus : MonoBehaviour {
 			StreamReader myFile = new StreamReader (saveLoc);
 			string text = myFile.ReadToEnd();
 
-			// Each check only tests that a key name appears in the file text and assigns nothing.
+			// Each key written by a DoSaveUnlock method unlocks its level.
 			if (text.Contains("unlockLevel_1_2"))
 			{
+				unlockLevel_1_2 = 1;
 			}
 			if (text.Contains("unlockLevel_2_1"))
 			{
+				unlockLevel_2_1 = 1;
 			}
 			if (text.Contains("unlockLevel_2_2"))
 			{
+				unlockLevel_2_2 = 1;
 			}
 			
 			if (text.Contains("unlockLevel_3_1"))
 			{
+				unlockLevel_3_1 = 1;
 			}
 			if (text.Contains("unlockLevel_3_2"))
 			{
+				unlockLevel_3_2 = 1;
 			}
 					
 			if (text.Contains("unlockLevel_4_1"))
 			{
+				unlockLevel_4_1 = 1;
 			}
 			if (text.Contains("unlockLevel_4_2"))
 			{
+				unlockLevel_4_2 = 1;
 			}
 			
 		}
@@ -63,35 +70,49 @@ public class LevelStatus : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The DoSaveUnlock methods have empty bodies and can be called freely.
+	/// Each DoSaveUnlock method unlocks its level and adds its key to the save file.
 	/// </summary>
 	public void DoSaveUnlock_1_2()
 	{
+		unlockLevel_1_2 = 1;
+		File.AppendAllText (saveLoc, "unlockLevel_1_2\n");
 	}
 
 
 	public void DoSaveUnlock_2_1()
 	{
+		unlockLevel_2_1 = 1;
+		File.AppendAllText (saveLoc, "unlockLevel_2_1\n");
 	}
 
 	public void DoSaveUnlock_2_2()
 	{
+		unlockLevel_2_2 = 1;
+		File.AppendAllText (saveLoc, "unlockLevel_2_2\n");
 	}
 
 	public void DoSaveUnlock_3_1()
 	{
+		unlockLevel_3_1 = 1;
+		File.AppendAllText (saveLoc, "unlockLevel_3_1\n");
 	}
 
 	public void DoSaveUnlock_3_2()
 	{
+		unlockLevel_3_2 = 1;
+		File.AppendAllText (saveLoc, "unlockLevel_3_2\n");
 	}
 
 	public void DoSaveUnlock_4_1()
 	{
+		unlockLevel_4_1 = 1;
+		File.AppendAllText (saveLoc, "unlockLevel_4_1\n");
 	}
 
 	public void DoSaveUnlock_4_2()
 	{
+		unlockLevel_4_2 = 1;
+		File.AppendAllText (saveLoc, "unlockLevel_4_2\n");
 	}
 
 }

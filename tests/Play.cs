@@ -1,0 +1,40 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh engine, no save file and the example's scenes.</summary>
+public abstract class Play
+{
+	protected const string SaveFile = @"C:\Project\HoodieNinja\LevelStat.unl";
+
+	protected Play()
+	{
+		Host.Reset();
+		File.Delete(SaveFile);
+		Scenes.Register();
+	}
+
+	protected static void Load(string scene)
+	{
+		Host.Load(scene);
+		Host.Step();
+	}
+
+	protected static T Get<T>(string name) where T : class
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	protected static bool Shown(string name)
+	{
+		return Get<Image>(name).enabled;
+	}
+
+	protected static void Click(string name)
+	{
+		Assert.True(Host.Click(name), "can't press " + name);
+	}
+}
