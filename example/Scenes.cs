@@ -8,7 +8,6 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-	static readonly string[] stages = { "Level_01_01", "Level_01_02", "Level_02_01", "Level_02_02", "Level_03_01", "Level_03_02", "Level_04_01", "Level_04_02", "Level_Endless" };
 	static readonly string[] completes = { "Level_Complete_01", "Level_Complete_01_2", "Level_Complete_02_1", "Level_Complete_02_2", "Level_Complete_03_1", "Level_Complete_03_2", "Level_Complete_04_1" };
 
 	/// <summary>Build index = this order.</summary>
@@ -16,8 +15,15 @@ public static class Scenes
 	{
 		Add("Opening", () => New<OpeningLoad>("OpeningLoad"));
 		Add("FrontEnd", FrontEnd);
-		foreach (string name in stages)
-			Add(name, () => Console.WriteLine($"{name} is not built yet"));
+		Add("Level_01_01", () => Stage(true, "final_L01_01_obstacle", false, 0, 3));
+		Add("Level_01_02", () => Stage(false, "final_L01_02_obstacle", false, 2, 4));
+		Add("Level_02_01", () => Stage(false, "final_L02_01_obstacle", false, 0, 4));
+		Add("Level_02_02", () => Stage(false, "final_L02_02_obstacle", false, 0, 4));
+		Add("Level_03_01", () => Stage(false, "final_L03_01_obstacle", false, 0, 5));
+		Add("Level_03_02", () => Stage(false, "final_L03_02_obstacle", false, 0, 5));
+		Add("Level_04_01", () => Stage(false, "final_L04_01_obstacle", true, 0, 6));
+		Add("Level_04_02", () => Stage(false, null, true, 0, 6));
+		Add("Level_Endless", () => Stage(false, null, false, 0, 10));
 		foreach (string name in completes)
 			Add(name, () => Console.WriteLine($"{name} is not built yet"));
 	}
@@ -92,6 +98,12 @@ public static class Scenes
 			target.GetType().GetField(field.Key).SetValue(target, field.Value);
 	}
 
+	/// <summary>A listener that calls a script's method by name, as the scene file does.</summary>
+	static Action Call(object target, string method)
+	{
+		return () => target.GetType().GetMethod(method).Invoke(target, null);
+	}
+
 	static void FrontEnd()
 	{
 		FE_Script fe = null;
@@ -157,5 +169,120 @@ public static class Scenes
 		fe = New<FE_Script>("FE_Script");
 		Wire(fe, wire);
 		title.myFE_Script = fe;
+	}
+
+	/// <summary>
+	/// A stage; the training stage takes the _Training scripts. The obstacles are 15 apart, a second
+	/// at their speed, so a player can hit each in turn; the last one carries the final tag.
+	/// </summary>
+	static void Stage(bool training, string finalTag, bool longCount, int busStop, int count)
+	{
+		var status = New<LevelStatus>("LevelStatus");
+		var music = New<Level_Audio>("Music");
+		music.With<AudioSource>();
+		music.myLVL01ClipEnter = Sound("Stage intro", 2f);
+		music.myLVL01ClipLoop = Sound("Stage loop", 16f);
+		music.myFailClipEnter = Sound("Fail intro", 1f);
+		music.myFailClipLoop = Sound("Fail loop", 8f);
+		var backpack = New<SpriteRenderer>("Backpack");
+		var katana = New<SpriteRenderer>("Katana");
+		backpack.enabled = katana.enabled = false;
+		var props = new[] { New<NinjaProps>("Prop 1"), New<NinjaProps>("Prop 2") };
+		var ninja = New<CSNinjaController>("Ninja");
+		ninja.transform.position = new Vector3(-5, 0, 0);
+		ninja.With<AudioSource>();
+		ninja.moves = 1;
+		ninja.myLevelStatus = status;
+		ninja.ninjaBackPack = backpack;
+		ninja.ninjaKatana = katana;
+		ninja.myNinjaProps = props[0];
+		ninja.myNinjaProps2 = props[1];
+		ninja.myLevelAudio = music;
+		ninja.SFXPlayerPunch = Sound("Punch", 0.3f);
+		ninja.SFXPlayerSlash = Sound("Slash", 0.3f);
+		ninja.SFXPlayerGetHit = Sound("Get hit", 0.5f);
+		ninja.SFXPlayerFootStep = Sound("Footstep", 0.2f);
+		ninja.SFXPlayerHitFloor = Sound("Hit floor", 0.4f);
+		foreach (var prop in props)
+		{
+			prop.With<Animator>();
+			prop.myNinja = ninja;
+		}
+		// Each attack turns on this box for 0.1 s: it reaches from x -4 to 0, just ahead of the fail window.
+		var attack = New<Collider2D>("Attack");
+		attack.gameObject.tag = "Player";
+		attack.transform.SetParent(ninja.transform);
+		attack.transform.localPosition = new Vector3(3, 0, 0);
+		attack.size = new Vector2(4, 1);
+		attack.enabled = false;
+		(float, Action) reach = (0f, () => attack.enabled = true), back = (0.1f, () => attack.enabled = false);
+		var moves = ninja.With<Animator>();
+		moves.Clip("isPunching", (0f, ninja.PunchSFX), reach, back);
+		moves.Clip("isKicking", (0f, ninja.PunchSFX), reach, back);
+		moves.Clip("isSlashing", (0f, ninja.SlashSFX), reach, back);
+		moves.Clip("isFail", (0.3f, ninja.HitFloorSFX));
+		moves.Clip(null, (0f, ninja.FootStepSFX));
+		var scrollers = new[] { New<CSOffsetScroller>("Foreground"), New<CSOffsetScroller>("Middleground"), New<CSOffsetScroller>("Sky") };
+		foreach (var scroller in scrollers)
+			scroller.With<Renderer>();
+		var ready = Picture("Ready", false);
+		var go = Picture("GO", false);
+		Component countdown;
+		FailCounter failCounter = null;
+		if (training)
+		{
+			failCounter = GameObject.Find("failcounter")?.GetComponent<FailCounter>() ?? New<FailCounter>("failcounter");
+			var counter = New<Countdown_Training>("Countdown");
+			counter.myReady = ready;
+			counter.myGo = go;
+			counter.myInstruction_01 = Words("Instructions", "Tap to strike each obstacle before it reaches you", false);
+			counter.myfailcounter = failCounter;
+			countdown = counter;
+		}
+		else
+		{
+			var counter = New<Countdown>("Countdown");
+			counter.myReady = ready;
+			counter.myGo = go;
+			counter.DoLongCount = longCount;
+			countdown = counter;
+		}
+		var tryAgain = Press("Try Again", false);
+		var exit = Press("Exit", false);
+		var mover = new GameObject("Obstacles").AddComponent(training ? typeof(ObsMover_Training) : typeof(ObsMover));
+		mover.transform.position = new Vector3(10, 0, 0);
+		Wire(mover, new() { ["ninjastuff"] = ninja, ["scrollcontrolFG"] = scrollers[0], ["scrollcontrolMG"] = scrollers[1], ["scrollcontrolBG"] = scrollers[2],
+			[training ? "myLevelCounter" : "myLevelCounter2"] = countdown, ["myTryAgainButton"] = tryAgain, ["myExitButton"] = exit });
+		tryAgain.onClick.AddListener(Call(mover, "RestartLevelMe"));
+		exit.onClick.AddListener(Call(mover, "ExitToMainMenu"));
+		if (training)
+			exit.onClick.AddListener(failCounter.ResetCount);
+		var obstacles = new List<Component>();
+		for (int i = 1; i <= count; i++)
+		{
+			var obstacle = new GameObject($"Obstacle {i}");
+			obstacle.tag = i == count && finalTag != null ? finalTag : i == busStop ? "bus_stop" : "Untagged";
+			obstacle.transform.SetParent(mover.transform);
+			obstacle.transform.localPosition = new Vector3(15 * i, 0, 0);
+			obstacle.AddComponent<Animator>();
+			obstacle.AddComponent<Collider2D>();
+			var script = obstacle.AddComponent(training ? typeof(ObstacleIndiv_Training) : typeof(ObstacleIndiv));
+			script.GetComponent<AudioSource>().clip = Sound("Obstacle hit", 0.5f);
+			Wire(script, new() { ["masterMover"] = mover, ["ninjastuff"] = ninja, ["myLevelStatus"] = status, [training ? "VFXdust" : "VFX"] = obstacle.AddComponent<ParticleSystem>() });
+			obstacles.Add(script);
+		}
+		for (int i = 1; i <= count; i++)
+		{
+			var marker = Picture($"Marker {i}", true);
+			marker.With<Animator>();
+			Wire(marker.gameObject.AddComponent(training ? typeof(UI_Obs_Training) : typeof(UI_Obs_Remaining)), new() { [training ? "CSObsIndivTrain" : "CSObsIndiv"] = obstacles[i - 1] });
+		}
+		var camera = New<MyGameCam>("Camera");
+		camera.With<Animator>();
+		camera.ninjastuff = ninja;
+		var fade = New<ScreenFade>("Fade");
+		fade.With<Animator>();
+		foreach (var obstacle in obstacles)
+			Wire(obstacle, new() { ["myScreenFade"] = fade });
 	}
 }

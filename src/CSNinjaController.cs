@@ -139,6 +139,8 @@ public class CSNinjaController : MonoBehaviour {
 
 	public void YouWon(){
 		anim.SetTrigger (Win1);
+		myNinjaProps.YouWon ();
+		myNinjaProps2.YouWon ();
 		Debug.Log ("WIN_ANIM1_TRIGGERED!");
 	}
 }

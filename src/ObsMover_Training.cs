@@ -75,10 +75,9 @@ public class ObsMover_Training : MonoBehaviour {
 			scrollcontrolFG.StopBackground = true;
 			scrollcontrolBG.StopBackground = true;
 			scrollcontrolMG.StopBackground = true;
+			// Counts the fail once, on the first frame of stopping.
+			if (!RestartGame) myLevelCounter.myfailcounter.upFailCount();
 			RestartGame = true;
-			// Runs on every frame of stopping, so one fail adds about 34 to timesFailed and can
-			// skip past the count of 5.
-			myLevelCounter.myfailcounter.upFailCount();
 			
 			transform.position = new Vector3 (startpoint, 0, 0);
 			

@@ -168,6 +168,20 @@ public class ObstacleIndiv : MonoBehaviour {
 				SceneManager.LoadScene("Level_Complete_03_2");
 			}
 
+			if (gameObject.tag == "final_L04_01_obstacle")
+			{
+				
+				masterMover.LevelComplete = true;
+				myLevelStatus.DoSaveUnlock_4_2();
+
+				isObjDestroyed = true;
+				obAnim.SetTrigger(obsHit);
+				ninjastuff.YouWon();
+				myScreenFade.DoFade();
+				yield return new WaitForSeconds(1);
+				SceneManager.LoadScene("Level_Complete_04_1");
+			}
+
 		// Ordinary obstacles are removed two seconds after the hit animation starts.
 		if (gameObject.tag == "Untagged")
 		{

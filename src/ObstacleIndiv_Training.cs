@@ -76,6 +76,7 @@ public class ObstacleIndiv_Training : MonoBehaviour
         if (gameObject.tag == "final_L01_01_obstacle")
         {
             masterMover.LevelComplete = true;
+            myLevelStatus.DoSaveUnlock_1_2();
             isObjDestroyed = true;
             obAnim.SetTrigger(obsHit);
             ninjastuff.YouWon();

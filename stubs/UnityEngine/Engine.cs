@@ -45,7 +45,7 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		Component AddComponent(Type type)
+		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent need in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (!components.Any(need.type.IsInstanceOfType))
@@ -195,7 +195,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
-		internal static System.Random random;
+		internal static System.Random random = new System.Random();
 		internal static bool tap;
 		internal static string next;
 
