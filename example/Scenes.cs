@@ -8,8 +8,6 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-	static readonly string[] completes = { "Level_Complete_01", "Level_Complete_01_2", "Level_Complete_02_1", "Level_Complete_02_2", "Level_Complete_03_1", "Level_Complete_03_2", "Level_Complete_04_1" };
-
 	/// <summary>Build index = this order.</summary>
 	public static void Register()
 	{
@@ -24,8 +22,13 @@ public static class Scenes
 		Add("Level_04_01", () => Stage(false, "final_L04_01_obstacle", true, 0, 6));
 		Add("Level_04_02", () => Stage(false, null, true, 0, 6));
 		Add("Level_Endless", () => Stage(false, null, false, 0, 10));
-		foreach (string name in completes)
-			Add(name, () => Console.WriteLine($"{name} is not built yet"));
+		Add("Level_Complete_01", () => Complete("LevelMenu_One", "ReplayLevel01_01", false));
+		Add("Level_Complete_01_2", () => Complete("LevelMenu_Two", "ReplayLevel01_02", false));
+		Add("Level_Complete_02_1", () => Complete("LevelMenu_Two", "ReplayLevel02_01", false));
+		Add("Level_Complete_02_2", () => Complete("LevelMenu_Three", "ReplayLevel02_02", false));
+		Add("Level_Complete_03_1", () => Complete("LevelMenu_Three", null, true));
+		Add("Level_Complete_03_2", () => Complete("LevelMenu_Four", null, false));
+		Add("Level_Complete_04_1", () => Complete("LevelMenu_Four", null, false));
 	}
 
 	static void Add(string name, Action build)
@@ -284,5 +287,30 @@ public static class Scenes
 		fade.With<Animator>();
 		foreach (var obstacle in obstacles)
 			Wire(obstacle, new() { ["myScreenFade"] = fade });
+	}
+
+	/// <summary>
+	/// A level-complete screen: "Level select" opens the world of the stage just unlocked, and
+	/// "Replay" is there where LevelComplete has that stage's Replay method.
+	/// </summary>
+	static void Complete(string levelMenu, string replay, bool katana)
+	{
+		var status = New<LevelStatus>("LevelStatus");
+		var window = New<LevelComplete>("Window");
+		window.myLevelStatus = status;
+		window.SFXlevelcomplete = Sound("Level complete", 2f);
+		window.ItemFX = window.With<ParticleSystem>();
+		var sounds = window.With<LC_Audio>();
+		sounds.SFX_Busleave = Sound("Bus leave", 2f);
+		sounds.SFX_KatanaPick = Sound("Katana pick", 1f);
+		var events = new List<(float, Action)> { (0.5f, window.levelcompleteAppearSFX), (0.5f, window.levelcompleteAppearFX),
+			(1f, sounds.BusLeaveSFX), (1f, window.With<FE_LevelComplete>().doLevelComplete) };
+		if (katana)
+			events.Add((3f, sounds.KatanaPickSFX));
+		window.With<Animator>().Clip(null, events.ToArray());
+		Press("Level select", true, Call(window, levelMenu));
+		Press("Main menu", true, window.MainMenu);
+		if (replay != null)
+			Press("Replay", true, Call(window, replay));
 	}
 }

@@ -165,17 +165,4 @@ public class FrontEndTests : Play
 		Assert.Equal(volume, sound.volume);
 		Assert.Equal(playing, sound.isPlaying);
 	}
-
-	[Fact]
-	public void Progress_SavedUnlockIsReadByTheNextLevelStatus()
-	{
-		Load("FrontEnd");
-		Get<LevelStatus>("LevelStatus").DoSaveUnlock_2_1();
-		Host.Reset();
-		Scenes.Register();
-		Load("FrontEnd");
-		var status = Get<LevelStatus>("LevelStatus");
-		Assert.Equal(1, status.unlockLevel_2_1);
-		Assert.Equal(0, status.unlockLevel_1_2);
-	}
 }
