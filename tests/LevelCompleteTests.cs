@@ -37,12 +37,7 @@ public class LevelCompleteTests : Play
 		Load("Level_01_01");
 		Host.Run(5.8f);
 		for (int i = 1; i <= 3; i++)
-		{
-			while (GameObject.Find($"Obstacle {i}").transform.position.x > -2)
-				Host.Step();
-			Host.Step(true);
-			Host.Run(0.2f);
-		}
+			Hit($"Obstacle {i}");
 		Host.Run(1.5f);
 		Click("Level select");
 		Host.Run(0.3f);

@@ -37,4 +37,18 @@ public abstract class Play
 	{
 		Assert.True(Host.Click(name), "can't press " + name);
 	}
+
+	protected static float X(string obstacle)
+	{
+		return GameObject.Find(obstacle).transform.position.x;
+	}
+
+	/// <summary>Taps once the obstacle is well inside the attack's reach, then lets the tap lock pass.</summary>
+	protected static void Hit(string obstacle)
+	{
+		while (X(obstacle) > -2)
+			Host.Step();
+		Host.Step(true);
+		Host.Run(0.2f);
+	}
 }

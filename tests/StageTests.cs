@@ -6,20 +6,6 @@ using Xunit;
 
 public class StageTests : Play
 {
-	static float X(string obstacle)
-	{
-		return GameObject.Find(obstacle).transform.position.x;
-	}
-
-	/// <summary>Taps once the obstacle is well inside the attack's reach, then lets the tap lock pass.</summary>
-	static void Hit(string obstacle)
-	{
-		while (X(obstacle) > -2)
-			Host.Step();
-		Host.Step(true);
-		Host.Run(0.2f);
-	}
-
 	static void RunUntilFail()
 	{
 		while (!Get<CSNinjaController>("Ninja").charFail)
