@@ -282,7 +282,7 @@ namespace UnityEngine
 			foreach (var b in Live<MonoBehaviour>().Where(b => b.enabled))
 				Call(b, "Update");
 			foreach (var r in routines.ToList())
-				if (r.due <= frame && routines.Contains(r))
+				if (r.due <= frame)
 					Resume(r);
 			foreach (var a in Live<Animator>())
 				a.Tick();
