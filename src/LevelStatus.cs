@@ -24,14 +24,14 @@ public class LevelStatus : MonoBehaviour {
 	void Awake () 
 	{
 
-		// Fixed absolute path; on a machine without it the file check fails and every unlock stays
-		// at 0.
-		saveLoc = @"C:\Project\HoodieNinja\LevelStat.unl";
+		// The app's own data folder, which every device has.
+		saveLoc = Path.Combine (Application.persistentDataPath, "LevelStat.unl");
 
 		if (File.Exists (saveLoc))
 		{
 			StreamReader myFile = new StreamReader (saveLoc);
 			string text = myFile.ReadToEnd();
+			myFile.Close();
 
 			// Each key written by a DoSaveUnlock method unlocks its level.
 			if (text.Contains("unlockLevel_1_2"))

@@ -37,7 +37,7 @@ public class ObsMover : MonoBehaviour {
 
 		// Each of these coroutines runs a single step and then ends, so starting one every frame
 		// moves the obstacle once per frame.
-		if (myLevelCounter2.countOver)
+		if (myLevelCounter2.countOver && !LevelComplete)
 			{
 				StartCoroutine("SendObstacle");	
 			}

@@ -35,7 +35,7 @@ public class ObsMover_Training : MonoBehaviour {
 
 
 
-			if (myLevelCounter.countOver)
+			if (myLevelCounter.countOver && !LevelComplete)
 				{
 					StartCoroutine("SendObstacle");	
 				}

@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>Each test starts from a fresh engine, no save file and the example's scenes.</summary>
 public abstract class Play
 {
-	protected const string SaveFile = @"C:\Project\HoodieNinja\LevelStat.unl";
+	protected const string SaveFile = "LevelStat.unl";
 
 	protected Play()
 	{

@@ -122,7 +122,10 @@ public class StageTests : Play
 		Assert.Equal("isWin", Get<Animator>("Prop 1").lastTrigger);
 		Assert.Equal("isGameWon", Get<Animator>("Fade").lastTrigger);
 		Assert.Equal(busStop, GameObject.Find("Obstacle 2") != null);
-		Host.Run(1);
+		float stopped = X($"Obstacle {count}");
+		Host.Run(0.5f);
+		Assert.Equal(stopped, X($"Obstacle {count}"));
+		Host.Run(0.5f);
 		Assert.Equal(complete, Host.scene);
 	}
 
@@ -148,6 +151,9 @@ public class StageTests : Play
 			Hit($"Obstacle {i}");
 		Assert.Contains("unlockLevel_1_2", File.ReadAllText(SaveFile));
 		Assert.Equal("isWin", Get<Animator>("Prop 2").lastTrigger);
+		float stopped = X("Obstacle 3");
+		Host.Step();
+		Assert.Equal(stopped, X("Obstacle 3"));
 		Host.Run(0.5f);
 		Assert.Equal("Level_Complete_01", Host.scene);
 	}

@@ -177,6 +177,9 @@ namespace UnityEngine
 	{
 		public static int loadedLevel => Host.sceneIndex;
 
+		/// <summary>The app's data folder: here the folder the program was started from.</summary>
+		public static string persistentDataPath => Environment.CurrentDirectory;
+
 		/// <summary>There is no browser here: the address is printed.</summary>
 		public static void OpenURL(string url)
 		{
