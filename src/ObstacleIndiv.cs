@@ -17,11 +17,10 @@ public class ObstacleIndiv : MonoBehaviour {
 	public ParticleSystem VFX;
 	private Animator obAnim;
 	/// <summary>
-	/// The fail window is x between -4.25 and -3.75; lowX is the larger value, so the check is lowX
-	/// &gt; x &gt; highX.
+	/// The fail window is x strictly between -4.25 and -3.75.
 	/// </summary>
-	private float lowX = -3.75f;
-	private float highX = -4.25f;
+	private float failMaxX = -3.75f;
+	private float failMinX = -4.25f;
 	
 	private int obsHit = Animator.StringToHash("isHit");
 
@@ -73,7 +72,7 @@ public class ObstacleIndiv : MonoBehaviour {
 		{
 
 			MyObs = transform.position.x;
-			if (MyObs < lowX && MyObs > highX)
+			if (MyObs < failMaxX && MyObs > failMinX)
 				{
 					ninjastuff.YouFailed();
 					masterMover.SendObject = false;

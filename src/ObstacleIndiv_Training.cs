@@ -23,8 +23,8 @@ public class ObstacleIndiv_Training : MonoBehaviour
     /// The run fails when x is strictly between -4.25 and -3.75, so an obstacle at -4.0 fails the
     /// run.
     /// </summary>
-    private float lowX = -3.75f;
-    private float highX = -4.25f;
+    private float failMaxX = -3.75f;
+    private float failMinX = -4.25f;
 
 
 
@@ -46,7 +46,7 @@ public class ObstacleIndiv_Training : MonoBehaviour
     IEnumerator TestObsPos()
     {
         MyObs = transform.position.x;
-        if (MyObs < lowX && MyObs > highX)
+        if (MyObs < failMaxX && MyObs > failMinX)
         {
             ninjastuff.YouFailed();
             // Clearing SendObject stops every obstacle on this mover from sampling its position.
