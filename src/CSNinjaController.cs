@@ -11,8 +11,8 @@ public class CSNinjaController : MonoBehaviour {
 	private int Kicking = Animator.StringToHash ("isKicking");
 	private int Slashing = Animator.StringToHash ("isSlashing");
 
-	private int Failed1 = Animator.StringToHash ("isFail");
-	private int Win1 = Animator.StringToHash ("isWin");
+	private int Failed = Animator.StringToHash ("isFail");
+	private int Won = Animator.StringToHash ("isWin");
 
 	private Animator anim;
 
@@ -129,7 +129,7 @@ public class CSNinjaController : MonoBehaviour {
 
 	public void YouFailed(){
 		myLevelAudio.levelFailClip();
-		anim.SetTrigger (Failed1);
+		anim.SetTrigger (Failed);
 		myNinjaProps.YouFailed ();
 		myNinjaProps2.YouFailed ();
 		charFail = true;
@@ -138,7 +138,7 @@ public class CSNinjaController : MonoBehaviour {
 	}
 
 	public void YouWon(){
-		anim.SetTrigger (Win1);
+		anim.SetTrigger (Won);
 		myNinjaProps.YouWon ();
 		myNinjaProps2.YouWon ();
 		Debug.Log ("WIN_ANIM1_TRIGGERED!");

@@ -8,9 +8,9 @@ public class NinjaProps : MonoBehaviour {
 
 	private int Punching = Animator.StringToHash("isPunching");
 	private int Kicking = Animator.StringToHash("isKicking");
-	private int Failed1 = Animator.StringToHash("isFail");
+	private int Failed = Animator.StringToHash("isFail");
 	private int Slashing = Animator.StringToHash("isSlashing");
-	private int Win1 = Animator.StringToHash("isWin");
+	private int Won = Animator.StringToHash("isWin");
 
 	
 	void Start () 
@@ -42,12 +42,12 @@ public class NinjaProps : MonoBehaviour {
 
 	public void YouFailed()
 	{
-		Propanim.SetTrigger(Failed1);
+		Propanim.SetTrigger(Failed);
 	}
 
 	public void YouWon() 
 	{
-		Propanim.SetTrigger(Win1);
+		Propanim.SetTrigger(Won);
 	}
 
 
