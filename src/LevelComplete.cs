@@ -17,7 +17,7 @@ public class LevelComplete : MonoBehaviour {
 
 		// The pitch changes only this component's AudioSource, not the clip started by
 		// PlayClipAtPoint.
-		GetComponent<AudioSource>().pitch = (Random.Range(0.2f,0.8f)); //this is to give a slight pitch variaton to the audio		
+		GetComponent<AudioSource>().pitch = Random.Range(0.2f,0.8f); //this is to give a slight pitch variaton to the audio		
 		}
 
 

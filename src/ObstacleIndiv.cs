@@ -56,7 +56,7 @@ public class ObstacleIndiv : MonoBehaviour {
 
 					GetComponent<AudioSource>().Play();
 					// The pitch is set after Play, so the random value is heard on the next hit.
-					GetComponent<AudioSource>().pitch = (Random.Range(0.9f,1.2f));
+					GetComponent<AudioSource>().pitch = Random.Range(0.9f,1.2f);
 
 				}
 		}
